@@ -71,9 +71,9 @@ namespace UnityEngine
         /// </summary>
         public static bool Tap(string method)
         {
-            foreach (GameObject obj in Objects.ToArray())
+            foreach (GameObject obj in Objects)
             {
-                foreach (Component component in obj.Components.ToArray())
+                foreach (Component component in obj.Components)
                 {
                     if (component is MonoBehaviour script && script.GetType().GetMethod(method, Type.EmptyTypes) != null)
                     {
@@ -110,7 +110,7 @@ namespace UnityEngine
             Time.deltaTime = FrameStep * Time.timeScale;
             now += Time.deltaTime;
             var scripts = new List<MonoBehaviour>();
-            foreach (GameObject obj in Objects.ToArray())
+            foreach (GameObject obj in Objects)
             {
                 foreach (Component component in obj.Components)
                 {
@@ -134,7 +134,7 @@ namespace UnityEngine
                     Call(script, "Update");
                 }
             }
-            foreach (GameObject obj in Objects.ToArray())
+            foreach (GameObject obj in Objects)
             {
                 Rigidbody body = obj.GetComponent<Rigidbody>();
                 if (body != null && !body.isKinematic && obj.activeInHierarchy)
@@ -187,7 +187,7 @@ namespace UnityEngine
 
         static void Send(GameObject obj, string message, Collider other)
         {
-            foreach (Component component in obj.Components.ToArray())
+            foreach (Component component in obj.Components)
             {
                 if (component is MonoBehaviour script)
                 {

@@ -103,7 +103,7 @@ namespace UnityEngine
             copy.transform.parent = parent;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
-            foreach (Component component in Components.ToArray())
+            foreach (Component component in Components)
             {
                 if (component != transform)
                 {
@@ -113,7 +113,7 @@ namespace UnityEngine
                     copies[component] = made;
                 }
             }
-            foreach (Transform child in transform.Children.ToArray())
+            foreach (Transform child in transform.Children)
             {
                 child.gameObject.CopyInto(copy.transform, copies);
             }
