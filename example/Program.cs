@@ -35,7 +35,11 @@ public static class Program
         int frames = 1;
         try
         {
-            switch (words[0])
+            if (controller == null && (words[0] == "run" || words[0] == "jump" || words[0] == "land"))
+            {
+                Console.WriteLine("no player in this scene: " + line);
+            }
+            else switch (words[0])
             {
                 case "tap":
                     if (!EngineHost.Tap(rest))
@@ -72,7 +76,7 @@ public static class Program
                     break;
             }
         }
-        catch (Exception error) when (error is FormatException || error is ArgumentException || error is NullReferenceException)
+        catch (Exception error) when (error is FormatException || error is ArgumentException)
         {
             Console.WriteLine("can't play: " + line);
         }
