@@ -71,7 +71,7 @@ public static class Scenes
         Chungus_hit chungus = hero.AddComponent<Chungus_hit>();
         chungus.PlayerHP = 3;
         chungus.JumpForce = 5;
-        chungus.JumpAccel = 0.1f;
+        chungus.JumpAccel = 5;
         chungus.ballSpeed = 10;
         chungus.throwForce = 10;
         chungus.Player = player;

@@ -47,6 +47,7 @@ public class Chungus_hit : MonoBehaviour
 
     bool FlyForvard;
     public float JumpAccel;
+    bool standDelayStarted;
 
     public GameObject Star2;
     public GameObject Star3;
@@ -71,10 +72,10 @@ public class Chungus_hit : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This runs every frame while "fall" is true, so a new two-second coroutine starts each
-        // frame until the first one clears the flag.
-        if (animatorFall.GetBool("fall"))
+        // One two-second coroutine a fall; it clears the flag when it ends.
+        if (animatorFall.GetBool("fall") && !standDelayStarted)
         {
+            standDelayStarted = true;
             StartCoroutine(standDelay());
         }
 
@@ -94,9 +95,9 @@ public class Chungus_hit : MonoBehaviour
 
         if (FlyForvard)
         {
-            // The impulse is added every frame while airborne, so the forward push grows with
+            // The impulse is scaled by the frame's time, so the forward push is the same at any
             // frame rate.
-            GetComponent<Rigidbody>().AddForce(transform.forward * JumpAccel, ForceMode.Impulse);
+            GetComponent<Rigidbody>().AddForce(transform.forward * JumpAccel * Time.deltaTime, ForceMode.Impulse);
             
         }
         // FlyForvard is set after the force is applied, so the push starts one frame after leaving
@@ -159,6 +160,7 @@ public class Chungus_hit : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         animatorFall.SetBool("fall", false);
+        standDelayStarted = false;
     }
 
     

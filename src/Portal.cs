@@ -17,6 +17,7 @@ public class Portal : MonoBehaviour
     private const string banner = "Youre_banner_id";
     private const string interstitial = "Youre_interstitial_id";
     InterstitialAd ad;
+    BannerView bannerView;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,7 +32,7 @@ public class Portal : MonoBehaviour
             levelmanager = PlayerPrefs.GetInt("levelmanager");
         }
 
-        BannerView bannerView = new BannerView(banner, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(banner, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
     }
@@ -53,6 +54,12 @@ public class Portal : MonoBehaviour
         {
             PlayerPrefs.DeleteAll();
         }
+    }
+
+    // The banner is native and outlives the scene, so it is released with this object.
+    void OnDestroy()
+    {
+        bannerView.Destroy();
     }
 
     private void OnTriggerEnter(Collider col)

@@ -12,6 +12,7 @@ public class Restart : MonoBehaviour
     private const string banner = "Youre_banner_id";
     private const string interstitial = "Youre_interstitial_id";
     InterstitialAd ad;
+    BannerView bannerView;
 
     public GameObject Loading;
     // Start is called before the first frame update
@@ -24,7 +25,7 @@ public class Restart : MonoBehaviour
             Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
         }
 
-        BannerView bannerView = new BannerView(banner, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(banner, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
     }
@@ -33,6 +34,12 @@ public class Restart : MonoBehaviour
     void Update()
     {
         
+    }
+
+    // The banner is native and outlives the scene, so it is released with this object.
+    void OnDestroy()
+    {
+        bannerView.Destroy();
     }
 
     /// <summary>

@@ -54,6 +54,11 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("banner ad: " + adUnitId + " " + adSize.Width + "x" + adSize.Height + " at " + position);
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("banner ad removed: " + adUnitId);
+        }
     }
 
     public class InterstitialAd

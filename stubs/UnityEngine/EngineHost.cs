@@ -232,12 +232,25 @@ namespace UnityEngine
 
         static void Remove(GameObject obj)
         {
+            Release(obj);
             obj.Destroyed = true;
             Objects.Remove(obj);
             routines.RemoveAll(routine => routine.Owner.gameObject == obj);
             foreach (Transform child in obj.transform.Children)
             {
                 Remove(child.gameObject);
+            }
+        }
+
+        // Like the engine, a script that has run is told when its object goes.
+        static void Release(GameObject obj)
+        {
+            foreach (Component component in obj.Components)
+            {
+                if (component is MonoBehaviour script && started.Contains(script))
+                {
+                    Call(script, "OnDestroy");
+                }
             }
         }
 
@@ -257,6 +270,7 @@ namespace UnityEngine
         {
             foreach (GameObject obj in Objects)
             {
+                Release(obj);
                 obj.Destroyed = true;
             }
             Objects.Clear();

@@ -16,8 +16,9 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Console.SetOut(Output);
+        // The last test's scene is released before this test's output is caught.
         EngineHost.Reset(PrefsFolder);
+        Console.SetOut(Output);
         Scenes.Register();
     }
 

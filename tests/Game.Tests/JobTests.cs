@@ -97,7 +97,9 @@ public class JobTests : GameTest
         Assert.False(PlayerAnimator.GetBool("fall"));
         Play("wait 1");
         Assert.Null(Obj("FallEffect(Clone)"));
-        Play("touch ThirdPersonController EnemyDamage", "wait 2", "touch ThirdPersonController EnemyDamage");
+        Play("touch ThirdPersonController EnemyDamage", "wait 1.9");
+        Assert.True(PlayerAnimator.GetBool("fall")); // each fall lasts its own two seconds
+        Play("wait 0.1", "touch ThirdPersonController EnemyDamage");
         Assert.Equal(0, Player.PlayerHP);
         Assert.True(Shown("Lose"));
         Assert.False(Shown("Controls"));
@@ -109,15 +111,23 @@ public class JobTests : GameTest
     public void MovementSoundsAndAirPush()
     {
         Load(1);
+        Rigidbody body = Obj("ThirdPersonController").GetComponent<Rigidbody>();
         Play("run 1");
         Assert.True(Shown("FootSteps"));
         Play("jump", "wait 0.1");
         Assert.False(Shown("FootSteps"));
         Assert.True(Shown("JumpSound"));
         Assert.True(Obj("ThirdPersonController").transform.position.z > 0);
+        float push = body.velocity.z;
         Play("land");
         Assert.False(Shown("JumpSound"));
         Assert.True(Shown("FootSteps"));
+        // The same time in the air at twice the frame rate pushes as far.
+        EngineHost.FrameStep = 0.01f;
+        float before = body.velocity.z;
+        Play("jump", "wait 0.1");
+        EngineHost.FrameStep = 0.02f;
+        Assert.Equal(push, body.velocity.z - before, 3);
     }
 
     [Fact]
@@ -301,7 +311,9 @@ public class JobTests : GameTest
         Play("tap cliclStart");
         Assert.Contains("interstitial ad shown: Youre_interstitial_id", Output.ToString());
         Assert.DoesNotContain("video ad shown", Output.ToString());
-        Play("wait 0.12");
-        Assert.Equal(2, Output.ToString().Split("banner ad:").Length - 1);
+        Play("wait 0.12", "tap restart", "wait 0.06");
+        // The menu's and each level start's banners, each removed with its scene.
+        Assert.Equal(3, Output.ToString().Split("banner ad:").Length - 1);
+        Assert.Equal(2, Output.ToString().Split("banner ad removed:").Length - 1);
     }
 }
