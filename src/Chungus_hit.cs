@@ -30,7 +30,7 @@ public class Chungus_hit : MonoBehaviour
     public GameObject pickCol;
     public GameObject pickableBox;
     public GameObject boxPref;
-    GameObject BoxPref;
+    GameObject thrownBox;
     public GameObject actionBtn;
     public GameObject boxAim;
     public GameObject Controls;
@@ -225,10 +225,10 @@ public class Chungus_hit : MonoBehaviour
         {
             
             pickableBox.SetActive(false);
-            BoxPref = Instantiate(boxPref, boxAim.transform.position, boxAim.transform.rotation);
-            BoxPref.GetComponent<Rigidbody>().AddForce(BoxPref.transform.forward * throwForce, ForceMode.Impulse);
+            thrownBox = Instantiate(boxPref, boxAim.transform.position, boxAim.transform.rotation);
+            thrownBox.GetComponent<Rigidbody>().AddForce(thrownBox.transform.forward * throwForce, ForceMode.Impulse);
             // Thrown boxes are removed five seconds after the throw.
-            Destroy(BoxPref, 5);
+            Destroy(thrownBox, 5);
             animatorHit.SetBool("Carry", false);
         }
         yield return new WaitForSeconds(0.1f);
